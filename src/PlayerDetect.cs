@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Collections;
+
+public class PlayerDetect : MonoBehaviour
+{
+    public AIAnimal aianimal;
+    public float waitTime;
+    /// <summary>
+    /// Sight is set 0.5 s after the player enters and cleared 1 s after it leaves. Pending
+    /// coroutines are never cancelled.
+    /// </summary>
+    private void OnTriggerEnter(Collider collider)
+    {
+        if (collider.tag == "Player")
+        {
+            StartCoroutine(delayChangeValue1(collider.gameObject));
+        }
+    }
+    private void OnTriggerExit(Collider collider)
+    {
+        if (collider.tag == "Player")
+        {
+            StartCoroutine(delayChangeValue());
+        }
+    }
+
+    IEnumerator delayChangeValue()
+    {
+        yield return new WaitForSeconds(1);
+        aianimal.Player = null;
+        aianimal.playerOnSight = false;
+    }
+    IEnumerator delayChangeValue1(GameObject player)
+    {
+        yield return new WaitForSeconds(0.5f);
+        aianimal.Player = player;
+        aianimal.playerOnSight = true;
+    }
+}

@@ -86,7 +86,11 @@ public class CarSelection : MonoBehaviour
 
 		}
 		void changeStat(){
-
+			// Each spec bar's width eases toward the shown lion's row of specsSize.
+			for (int i = 0; i < specs.Length; i++) {
+				RectTransform bar = specs [i].rectTransform ();
+				bar.sizeDelta = new Vector2 (Mathf.Lerp (bar.sizeDelta.x, specsSize [carNumber - 1, i], smooth * Time.deltaTime), bar.sizeDelta.y);
+			}
 		}
 		public void left_bttn ()
 		{
@@ -135,6 +139,7 @@ public class CarSelection : MonoBehaviour
 			
 				// Example: 25000 coins buying car 2 leaves 5000.
 				int newCoins = (totalCoins - price [carNumber]) ;
+				totalCoins = newCoins;
 						PlayerPrefs.SetInt ("Coin", newCoins);
 						if (carNumber == 1) {
 								PlayerPrefs.SetInt ("car1", 1);
@@ -168,7 +173,7 @@ public class CarSelection : MonoBehaviour
 						carButton1.interactable = true;
 				}
 				
-				if (carNumber == 2) {
+				if (carNumber == 3) {
 						carButton2.interactable = false;
 				} else {
 						carButton2.interactable = true;

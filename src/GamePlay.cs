@@ -628,9 +628,8 @@ public class GamePlay : MonoBehaviour
         Ad.ShowInterstitial();
         RandomAd.AdLoaded = false;
         Debug.Log("Pause");
-        // The time scale stays at 1, so the game keeps running behind the pause panel. Only the
-        // animals' audio is muted.
-        Time.timeScale = 1;
+        // Time stops behind the pause panel, and the animals' audio is muted.
+        Time.timeScale = 0;
         tempObj = new int[] { 3 };
         SetActiveItem(tempObj);
 
@@ -705,7 +704,7 @@ public class GamePlay : MonoBehaviour
         PlayerVehicle.GetComponent<Rigidbody>().drag = 5;
 
         // Saved progress rises only when the newest unlocked level is beaten, so replaying an old
-        // level changes nothing. Any car other than 1 or 2 writes to "LevelCompleted".
+        // level changes nothing.
         if (levelname == currentlevel && currentlevel < 20)
         {
             if (CarNumber == 1)
@@ -720,8 +719,8 @@ public class GamePlay : MonoBehaviour
             }
             else
             {
-                int levelUped = PlayerPrefs.GetInt("LevelCompleted");
-                PlayerPrefs.SetInt("LevelCompleted", levelUped + 1);
+                int levelUped = PlayerPrefs.GetInt("Car3Level");
+                PlayerPrefs.SetInt("Car3Level", levelUped + 1);
             }
         }
 

@@ -46,6 +46,14 @@ public class LevelSelection : MonoBehaviour {
                 btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
             }
         }
+        if (player_name == 3)
+        {
+
+            for (int i = 0; i <= PlayerPrefs.GetInt("Car3Level"); i++)
+            {
+                btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
+            }
+        }
        
               
 			 // Sprites cycle through indices 0 to 4, so ExtraTexture needs at least 5; child 5

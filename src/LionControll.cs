@@ -206,7 +206,7 @@ public class LionControll : MonoBehaviour
 		}
     }
 	/// <summary>
-	/// Returns null for an empty array. Plain distances are compared.
+	/// Returns null for an empty array. Plain distances are compared; empty slots are passed over.
 	/// </summary>
 	Transform GetClosestEnemy(GameObject[] enemies)
 	{
@@ -216,6 +216,8 @@ public class LionControll : MonoBehaviour
 		Vector3 currentPosition = transform.position;
 		foreach (GameObject potentialTarget in enemies)
 		{
+			if (potentialTarget == null)
+				continue;
 			dist = Vector3.Distance(potentialTarget.transform.position, currentPosition);
 			if (dist< closestDistanceSqr) {
 				bestTarget = potentialTarget.transform;

@@ -77,6 +77,7 @@ public static class Scenes
         menu.soundBttnTexture = new[] { Art("sound_on"), Art("sound_off") };
         menu.bgSound = menu.gameObject.AddComponent<AudioSource>();
         menu.warning_panel = Ui("warning_panel", menu.canv[3].transform);
+        menu.warning_panel.SetActive(false);
         Label("warning", menu.warning_panel.transform, "Quit the game?");
         menu.carSelection = LionScreen(menu.canv[1]);
         menu.levelselection = LevelScreen(menu.canv[2]);

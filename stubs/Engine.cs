@@ -234,7 +234,7 @@ namespace UnityEngine
             var copy = CopyTree(source, map);
             foreach (var pair in map.Where(p => p.Key is Component).ToList())
                 for (var t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
-                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(f => !f.IsNotSerialized))
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                         f.SetValue(pair.Value, MapValue(f.GetValue(pair.Key), map));
             building = was;
             copy.name = source.name + "(Clone)";

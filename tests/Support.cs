@@ -49,7 +49,6 @@ public abstract class Play : IDisposable
         PlayerPrefs.SetInt("car", car);
         PlayerPrefs.SetInt("CurrentLevel", level);
         PlayerPrefs.SetInt("Coin", coins);
-        PlayerPrefs.SetInt("UIcheck", 6);
         Engine.Load("Level1");
         Do("wait 1.2");
     }

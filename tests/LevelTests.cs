@@ -204,9 +204,7 @@ public class LevelTests : Play
         Do("key Escape");
         Sees("text PausedTitle");
         Assert.Contains("Interstitial ad shown", console.ToString());
-        float left = timer.timeLeft;
-        Do("wait 1");
-        Assert.Equal(left, timer.timeLeft);
+        Assert.Equal(0, Time.timeScale);
         Do("key Escape");
         Sees("text parking_txt");
         Assert.Equal(1, Time.timeScale);

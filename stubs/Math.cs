@@ -150,6 +150,5 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
         /// <summary>The int form leaves out max.</summary>
         public static int Range(int min, int max) => min < max ? random.Next(min, max) : min;
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 }

@@ -20,7 +20,7 @@ public abstract class Play : IDisposable
         Console.SetOut(console);
     }
 
-    public virtual void Dispose()
+    public void Dispose()
     {
         Console.SetOut(stdout);
         Assert.Empty(Engine.errors);

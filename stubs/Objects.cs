@@ -21,7 +21,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => ((target as GameObject) ?? ((Component)target).gameObject).kept = true;
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object

@@ -51,9 +51,17 @@ public static class Program
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-    /// <summary>What a button or an event trigger does: the method on the active object holding the type.</summary>
+    /// <summary>What a button or an event trigger does: the method on the active object holding the type.
+    /// A method without parameters may be given the tapped button's name.</summary>
     static void Call(string target, string arg)
     {
+        // As Unity's event system: no tap reaches a button that is locked or not on the screen.
+        var tapped = arg == null ? null : Engine.Objects.FirstOrDefault(o => o.name == arg && o.GetComponent<Button>());
+        if (tapped && !(tapped.GetComponent<Button>().interactable && Visible(tapped)))
+        {
+            Console.WriteLine(arg + (Visible(tapped) ? " is locked" : " is not on the screen") + ": nothing happens");
+            return;
+        }
         var name = target.Split('.');
         var type = typeof(GamePlay).Assembly.GetType(name[0]) ?? throw new Exception("no script " + name[0]);
         var script = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent(type)).FirstOrDefault(c => c != null)
@@ -88,7 +96,7 @@ public static class Program
             var text = o.GetComponent<Text>();
             if (text && text.enabled) s.AppendLine($"text {o.name}: {text.text}");
             var image = o.GetComponent<Image>();
-            if (image && image.enabled) s.AppendLine($"image {o.name}: {(image.overrideSprite ? image.overrideSprite.name : "none")}");
+            if (image && image.enabled) s.AppendLine($"image {o.name}: {(image.overrideSprite ? image.overrideSprite.name : "none")} {Size(o)}");
             var button = o.GetComponent<Button>();
             if (button && button.enabled) s.AppendLine($"button {o.name}: {(button.interactable ? "pressable" : "locked")}");
             var slider = o.GetComponent<Slider>();
@@ -98,6 +106,12 @@ public static class Program
         if (Camera.main) s.AppendLine("camera " + Camera.main.transform.position);
         if (ParkingTrigger.PlayerCar) s.AppendLine("lion " + ParkingTrigger.PlayerCar.transform.position);
         return s.ToString();
+    }
+
+    static string Size(GameObject o)
+    {
+        var r = ((RectTransform)o.transform).rect;
+        return $"{r.width:0}x{r.height:0}";
     }
 
     static bool Visible(GameObject o)

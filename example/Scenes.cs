@@ -102,7 +102,14 @@ public static class Scenes
         cars.CostText = new[] { Label("CostText", Ui("Cost", root).transform).gameObject };
         cars.storePanel = Ui("storePanel", root);
         Label("store", cars.storePanel.transform, "Not enough coins: STORE");
-        cars.specs = Enumerable.Range(1, 4).Select(i => Ui("spec" + i, root).AddComponent<Image>()).ToArray();
+        // Each bar stretches across one 100-wide parent; specsSize's negative widths cut it short.
+        var bars = Ui("specs", root).transform;
+        cars.specs = Enumerable.Range(1, 4).Select(i => Ui("spec" + i, bars).AddComponent<Image>()).ToArray();
+        foreach (var bar in cars.specs.Select(b => b.rectTransform()))
+        {
+            bar.anchorMin = new Vector2(0, 0.5f);
+            bar.anchorMax = new Vector2(1, 0.5f);
+        }
         Ui("Prev", root).AddComponent<Button>();
         Ui("Next", root).AddComponent<Button>();
         return cars;

@@ -268,8 +268,9 @@ public class LevelTests : Play
     public void TheTouchAreaShowsOrHidesAndPinsToACorner()
     {
         Level(1);
-        Sees("image TouchArea");
+        Sees("image TouchArea: none 100x100");
         Do("call ETCArea.ApplyPreset TopRight");
+        Sees("image TouchArea: none 400x240");
         var area = Find<ETCArea>().rectTransform();
         Assert.Equal("(1.0, 1.0) (400.0, 240.0) (-200.0, -120.0)", $"{area.anchorMax} {area.sizeDelta} {area.anchoredPosition}");
         Do("call ETCArea.ApplyPreset BottomLeft");

@@ -20,7 +20,7 @@ public class MenuTests : Play
         PlayerPrefs.SetInt("UINumber", 2);
         Engine.Load("Splash");
         Assert.Equal(0, Pref("UINumber"));
-        Do("wait 3.6", "call LevelSelection.levelLoad 1_Level");
+        Do("wait 3.6", "call MainMenuBttn_Click.setMenuNumber 2", "call LevelSelection.levelLoad 1_Level");
         Sees("scene Level1");
         Sees("gui loading");
         Do("wait 0.1");

@@ -42,7 +42,7 @@ public class SelectionTests : Play
     {
         Screen("Vehicleselect");
         Do("call CarSelection.busselection 3", "wait 2");
-        Assert.Equal(new[] { -35, -30, -50, -10 }, Find<CarSelection>().specs.Select(s => (int)System.Math.Round(s.rectTransform().sizeDelta.x)));
+        foreach (var bar in new[] { "spec1: none 65x", "spec2: none 70x", "spec3: none 50x", "spec4: none 90x" }) Sees("image " + bar);
     }
 
     [Fact]
@@ -53,6 +53,8 @@ public class SelectionTests : Play
         Assert.Equal(new[] { 5000, 1 }, new[] { Pref("Coin"), Pref("car3") });
         Sees("text TotalCoin: 5000");
         SeesNot("button Buy");
+        Do("call CarSelection.Buy_bttn Buy");
+        SeesNot("text store");
         Do("call CarSelection.busselection 2", "call CarSelection.Buy_bttn");
         Assert.Equal(new[] { 5000, 0 }, new[] { Pref("Coin"), Pref("car2") });
         Sees("text store: Not enough coins");
@@ -92,6 +94,8 @@ public class SelectionTests : Play
         PlayerPrefs.SetInt("car", 1);
         Do("call LevelSelection.ResetGame");
         Assert.Equal(new[] { true, false }, Enumerable.Range(1, 2).Select(Open));
+        Do("call LevelSelection.levelLoad 2_Level", "call LevelSelection.levelLoad 3_Level");
+        Assert.Equal("LevelSelection", Application.loadedLevelName);
     }
 
     [Fact]
@@ -119,10 +123,12 @@ public class SelectionTests : Play
     [Fact]
     public void ALevelButtonPlaysItsLevelAndBackOpensLionSelection()
     {
+        PlayerPrefs.SetInt("car", 1);
+        PlayerPrefs.SetInt("Car1Level", 1);
         Screen("LevelSelection");
         PlayerPrefs.SetInt("UINumber", 2);
-        Do("call LevelSelection.levelLoad 7_Level");
-        Assert.Equal(new[] { 7, 0 }, new[] { Pref("CurrentLevel"), Pref("UINumber") });
+        Do("call LevelSelection.levelLoad 2_Level");
+        Assert.Equal(new[] { 2, 0 }, new[] { Pref("CurrentLevel"), Pref("UINumber") });
         Assert.Equal("Level1", Application.loadedLevelName);
         Screen("LevelSelection");
         Do("call LevelSelection.LevelSelection_Back");

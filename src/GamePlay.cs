@@ -517,7 +517,7 @@ public class GamePlay : MonoBehaviour
             return;
         }
         Time.timeScale = 0;
-        Players[CarNumber - 1].GetComponent<Rigidbody>().drag = 0.05f;
+        PlayerVehicle.GetComponent<Rigidbody>().drag = 0.05f;
         // Buying costs 100 coins for 20 life. This threshold matches the one in collisioneffect
         // that opens this panel.
         if (PlayerPrefs.GetInt("Coin") >= 100)

@@ -149,6 +149,7 @@ public class LionControll : MonoBehaviour
         {
             // Zero out velocity, so that we don't slide.
 			velocity.z = 0f+ moveSetting.jumpForwardVel;
+			lionRun = false;
         }
     }
 
@@ -174,9 +175,12 @@ public class LionControll : MonoBehaviour
 
 	void jump()
     {
-		// attacked blocks other attacks until jumpedWait clears it one second later.
+		// attacked blocks other attacks until jumpedWait clears it one second later, also while
+		// the attack is held.
 		if (jumpInput > 0 && Grounded())
         {
+			if (attacked)
+				return;
 			// Jump
 			lionaudiocontrol = GetComponent<GamePlay>().PlayerVehicle.GetComponent<lionAudioControl>();
 			lionaudiocontrol.lionAudioSource.clip = lionaudiocontrol.lionSound_2;
@@ -235,6 +239,8 @@ public class LionControll : MonoBehaviour
 	/// </summary>
 	public void JumpInput(BaseEventData eventData)
     {
+		if (!startControll)
+			return;
 		if (lion.attackReady)
         {
             inputSetting.jumpAxis = 1;
@@ -266,6 +272,8 @@ public class LionControll : MonoBehaviour
     }
 
 	public void Attack_2(BaseEventData eventData) {
+		if (!startControll)
+			return;
 		if (LionSkin.GetComponent<Animation>().IsPlaying("attack"))
 			return;
 		float dist = 0;

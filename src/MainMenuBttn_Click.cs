@@ -70,7 +70,8 @@ public class MainMenuBttn_Click : MonoBehaviour
 		if (PlayerPrefs.GetInt ("soundOnOff") == 0) {
 						if (AudioListener.pause)
 								AudioListener.pause = false;
-				}
+				} else
+						AudioListener.pause = true;
 		// Sprite 1 means paused, 0 means sound on.
 		if (AudioListener.pause) {
 			soudnBttn.overrideSprite = soundBttnTexture [1];

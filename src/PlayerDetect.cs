@@ -6,13 +6,14 @@ public class PlayerDetect : MonoBehaviour
     public AIAnimal aianimal;
     public float waitTime;
     /// <summary>
-    /// Sight is set 0.5 s after the player enters and cleared 1 s after it leaves. Pending
-    /// coroutines are never cancelled.
+    /// Sight is set 0.5 s after the player enters and cleared 1 s after it leaves. Entering again
+    /// cancels a pending clear.
     /// </summary>
     private void OnTriggerEnter(Collider collider)
     {
         if (collider.tag == "Player")
         {
+            StopAllCoroutines();
             StartCoroutine(delayChangeValue1(collider.gameObject));
         }
     }

@@ -173,6 +173,8 @@ namespace UnityEngine
             if (Advance(r)) routines.Add(r);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         static bool Advance(Routine r)
         {
             try

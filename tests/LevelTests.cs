@@ -89,6 +89,8 @@ public class LevelTests : Play
         Assert.Equal("CameraTarget1", follow.target.name);
         var label = Animal(0).transform.FindChild("Label");
         Assert.Equal((Camera.main.transform.rotation * Vector3.forward).ToString(), (label.rotation * Vector3.forward).ToString());
+        Do("call LionControll.Move 0,1", "wait 0.2");
+        Assert.Same(voice.lionSound_3, voice.lionAudioSource.clip);
     }
 
     [Fact]
@@ -127,6 +129,12 @@ public class LevelTests : Play
         Do("call LionControll.Attack_2");
         Assert.False(Animal(0).activeSelf);
         Assert.Equal(500, Pref("Coin"));
+        Level(1);
+        var voice = ParkingTrigger.PlayerCar.GetComponent<lionAudioControl>();
+        Do("axis Jump 1", "wait 0.5");
+        voice.lionAudioSource.Stop();
+        Do("wait 0.1", "axis Jump 0");
+        Assert.False(voice.lionAudioSource.isPlaying);
     }
 
     [Fact]

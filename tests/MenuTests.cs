@@ -87,6 +87,9 @@ public class MenuTests : Play
         Assert.True(AudioListener.pause);
         Assert.Equal(1, Pref("soundOnOff"));
         Sees("image SoundButton: sound_off");
+        AudioListener.pause = false;
+        Menu();
+        Assert.True(AudioListener.pause);
         Do("call CarSelection.ResetGame");
         Assert.True(AudioListener.pause);
         Do("call MainMenuBttn_Click.soundOnOff");

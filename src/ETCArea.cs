@@ -30,7 +30,7 @@ public class ETCArea : MonoBehaviour
     public void ApplyPreset(AreaPreset preset)
     {
         // The parent must have a RectTransform.
-        RectTransform cParent = (RectTransform)this.transform.parent.GetComponent<RectTransform>();
+        RectTransform cParent = this.transform.parent.GetComponent<RectTransform>();
         switch (preset)
         {
             case AreaPreset.TopRight:

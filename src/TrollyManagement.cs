@@ -9,9 +9,9 @@ public class TrollyManagement : MonoBehaviour {
 	
 	 
 	public Vector3[][] arrowDistance = new Vector3[][]{
-			new Vector3[] {new Vector3(0, (float)1.7, (float)-0.6)},
-			new Vector3[] {new Vector3(00, (float)1.62, -(float)0.6)},
-			new Vector3[] {new Vector3(0, (float)1.62, -(float)0.6)}, 
+			new Vector3[] {new Vector3(0, 1.7f, -0.6f)},
+			new Vector3[] {new Vector3(0, 1.62f, -0.6f)},
+			new Vector3[] {new Vector3(0, 1.62f, -0.6f)}, 
 
 	};			
     /// <summary>

@@ -17,8 +17,8 @@ public class CarSelection : MonoBehaviour
 		public GameObject[] CostText;
 		public GameObject[] BuyText;
 		private Vector3 newPosition;
-		private Button carButton1;
-		private Button carButton2;
+		private Button prevButton;
+		private Button nextButton;
 		private Button carButton3;
 		private int totalCoins;
 		public Sprite[] car;
@@ -47,11 +47,11 @@ public class CarSelection : MonoBehaviour
 		{
 		// A missing key reads as 0, so a fresh install starts with no coins.
 		totalCoins = PlayerPrefs.GetInt ("Coin");
-		saveGameData ();
+		loadGameData ();
 		TotalCoin.text = totalCoins + "";
 		// Requires active objects named "Prev" and "Next" in the scene.
-		carButton1 = GameObject.Find ("Prev").GetComponent<Button> ();
-		carButton2 = GameObject.Find ("Next").GetComponent<Button> ();
+		prevButton = GameObject.Find ("Prev").GetComponent<Button> ();
+		nextButton = GameObject.Find ("Next").GetComponent<Button> ();
 		
 		// Every Start, including through ResetGame, goes back to car 1.
 		carNumber = 1;
@@ -75,7 +75,7 @@ public class CarSelection : MonoBehaviour
 		/// <summary>
 		/// Reads ownership flags: 1 means owned, a missing key reads as 0.
 		/// </summary>
-		void saveGameData(){
+		void loadGameData(){
 			int car1 = PlayerPrefs.GetInt ("car1");
 			int car2 = PlayerPrefs.GetInt ("car2");
 			int car3 = PlayerPrefs.GetInt ("car3");
@@ -112,12 +112,12 @@ public class CarSelection : MonoBehaviour
 				
 		}
 		/// <summary>
-		/// busNumber must be 1 to 3; it indexes iconOnOff and price.
+		/// number must be 1 to 3; it indexes iconOnOff and price.
 		/// </summary>
-		public void busselection (int busNumber)
+		public void busselection (int number)
 		{
 				 
-				carNumber = busNumber;
+				carNumber = number;
 				checkLockIcon ();
 		}
 	public void Drive_bttn ()
@@ -138,9 +138,8 @@ public class CarSelection : MonoBehaviour
 			if (totalCoins >= price [carNumber] ) {
 			
 				// Example: 25000 coins buying car 2 leaves 5000.
-				int newCoins = (totalCoins - price [carNumber]) ;
-				totalCoins = newCoins;
-						PlayerPrefs.SetInt ("Coin", newCoins);
+				totalCoins -= price [carNumber];
+						PlayerPrefs.SetInt ("Coin", totalCoins);
 						if (carNumber == 1) {
 								PlayerPrefs.SetInt ("car1", 1);
 						}
@@ -152,7 +151,7 @@ public class CarSelection : MonoBehaviour
 				}
 
 						checkLockIcon ();
-						TotalCoin.text = newCoins + "";
+						TotalCoin.text = totalCoins + "";
 				} else {
 					// Not enough coins opens the store; checkLockIcon closes it again.
 					storePanel.SetActive (true);
@@ -168,15 +167,15 @@ public class CarSelection : MonoBehaviour
 		public void checkLockIcon ()
 		{
 				if (carNumber == 1) {
-						carButton1.interactable = false;
+						prevButton.interactable = false;
 				} else {
-						carButton1.interactable = true;
+						prevButton.interactable = true;
 				}
 				
 				if (carNumber == 3) {
-						carButton2.interactable = false;
+						nextButton.interactable = false;
 				} else {
-						carButton2.interactable = true;
+						nextButton.interactable = true;
 				}
 
 			if (carNumber == 1) 
@@ -190,7 +189,7 @@ public class CarSelection : MonoBehaviour
 						
 		storePanel.SetActive (false); 
 		// Reloads ownership so a purchase just saved shows as unlocked.
-		saveGameData();
+		loadGameData();
 				if (iconOnOff [carNumber] == 1)  { 
 						lockIcon [0].enabled = false; 
 						buy.interactable = false;

@@ -16,19 +16,19 @@ public class LevelSelection : MonoBehaviour {
 	public float minSwipeDistX;
 	private Vector2 startPos;
     
-    int player_name;
+    int carNumber;
     void Start () {
         LevelNumber = 0;
 
 
-        player_name = PlayerPrefs.GetInt("car");
-			int totalIcons = 0;
+        carNumber = PlayerPrefs.GetInt("car");
+			int spriteIndex = 0;
 
 			// Locks every button except child 0, which keeps its editor state.
 			for (int i=1; i < btnContainer.transform.childCount; i++) {
 							btnContainer.gameObject.transform.GetChild (i).GetComponent<Button> ().interactable = false;
 					}
-        if (player_name == 1 )
+        if (carNumber == 1 )
         {
 
             // Inclusive bound: a stored 3 unlocks four buttons; a missing key unlocks only the
@@ -38,7 +38,7 @@ public class LevelSelection : MonoBehaviour {
                 btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
             }
         }
-        if (player_name == 2)
+        if (carNumber == 2)
         {
 
             for (int i = 0; i <= PlayerPrefs.GetInt("Car2Level"); i++)
@@ -46,7 +46,7 @@ public class LevelSelection : MonoBehaviour {
                 btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
             }
         }
-        if (player_name == 3)
+        if (carNumber == 3)
         {
 
             for (int i = 0; i <= PlayerPrefs.GetInt("Car3Level"); i++)
@@ -60,12 +60,12 @@ public class LevelSelection : MonoBehaviour {
 			 // gets sprite 0 again.
 			 for (int i = 0; i < btnContainer.gameObject.transform.childCount; i++) {
 			
-					btnContainer.gameObject.transform.GetChild (i).GetComponent<Image> ().overrideSprite = ExtraTexture [totalIcons];
+					btnContainer.gameObject.transform.GetChild (i).GetComponent<Image> ().overrideSprite = ExtraTexture [spriteIndex];
 					Debug.Log (btnContainer.gameObject.transform.GetChild (i).GetComponent<Image> ().sprite.name);
-					if (totalIcons == 4)
-							totalIcons = 0;
+					if (spriteIndex == 4)
+							spriteIndex = 0;
 					else 
-							totalIcons++;
+							spriteIndex++;
                     // Labels are 1-based: child 0 shows "LEVEL 1".
                     btnContainer.gameObject.transform.GetChild (i).transform.GetChild (0).GetComponent<Text> ().text = "LEVEL " + (i+1);  }
 
@@ -144,12 +144,12 @@ public class LevelSelection : MonoBehaviour {
 		
 		// The name must start with an integer before the first '_': "7_a" sets CurrentLevel to 7;
 		// int.Parse throws on anything else.
-		string[] nextBtnPosition = btnName.Split ('_');
+		string[] nameParts = btnName.Split ('_');
 		 		
-			int x = (int)   int.Parse(nextBtnPosition [0]);
+			int level = int.Parse(nameParts [0]);
 		// Makes the main menu reopen its first canvas.
 		PlayerPrefs.SetInt ("UINumber", 0);
-		PlayerPrefs.SetInt ("CurrentLevel", x);
+		PlayerPrefs.SetInt ("CurrentLevel", level);
 		Application.LoadLevel ("Level1");   }
 
 	 

@@ -65,7 +65,7 @@ public class GamePlay : MonoBehaviour
     //Game varibles
     [HideInInspector]
     public int totalParked = 0;
-    private int totalParking, levelname, life;
+    private int totalParking, levelToUnlock, life;
     private int lastUi, totalCoin, levelscore;
 
 
@@ -76,7 +76,7 @@ public class GamePlay : MonoBehaviour
     /// cap of 20 levels in LeveComplete.
     /// </summary>
     private int[] playerPostion = new int[20] { 0, 21, 3, 8, 9, 4, 1, 14, 13, 16, 17, 8, 15, 11, 15, 16, 17, 13, 12, 1 };
-    private int[] tempObj,newvalue, oldValue = new int[0];
+    private int[] tempObj,usedPositions, oldValue = new int[0];
     private int randomNumber;
     private int parkingAreaAdded;
     private int nextValue =0;
@@ -85,7 +85,7 @@ public class GamePlay : MonoBehaviour
     public Vector3 newPostion;
     [HideInInspector]
     public Vector3 newRotaion;
-    bool newValue;
+    bool positionFree;
     bool playerPlaced;
 
     #endregion
@@ -313,16 +313,16 @@ public class GamePlay : MonoBehaviour
     //load player car and associated attributes 
     public void loadCar()
     {
-        // levelname is the next level the chosen car may unlock, one past its saved count.
+        // levelToUnlock is the next level the chosen car may unlock, one past its saved count.
         // LeveComplete compares it with currentlevel to decide whether to advance progress.
         CarNumber = PlayerPrefs.GetInt("car");
 
         if (CarNumber == 1)
-            levelname = PlayerPrefs.GetInt("Car1Level")+1;
+            levelToUnlock = PlayerPrefs.GetInt("Car1Level")+1;
         else if (CarNumber == 2)
-            levelname = PlayerPrefs.GetInt("Car2Level")+1;
+            levelToUnlock = PlayerPrefs.GetInt("Car2Level")+1;
         else if (CarNumber == 3)
-            levelname = PlayerPrefs.GetInt("Car3Level") + 1;
+            levelToUnlock = PlayerPrefs.GetInt("Car3Level") + 1;
 
         currentlevel = PlayerPrefs.GetInt("CurrentLevel");
 
@@ -339,13 +339,13 @@ public class GamePlay : MonoBehaviour
         GameStart = true;
         ParkingTrigger.PlayerCar = PlayerVehicle;
 
-        newvalue = new int[_EnemyPosition.transform.childCount];
+        usedPositions = new int[_EnemyPosition.transform.childCount];
 
-        // The position markers are hidden, and 100 fills newvalue as a value that _RandomNumber
+        // The position markers are hidden, and 100 fills usedPositions as a value that _RandomNumber
         // will not treat as a match, assuming there are fewer than 100 children.
         for (int i = 0; i < _EnemyPosition.transform.childCount; i++)
         {
-            newvalue[i] = 100;
+            usedPositions[i] = 100;
             _EnemyPosition.transform.GetChild(i).GetComponent<Renderer>().enabled = false;
         }
 
@@ -376,28 +376,28 @@ public class GamePlay : MonoBehaviour
         }
     }
     /// <summary>
-    /// Picks a spawn index that is not yet in newvalue and does not exceed this level's
+    /// Picks a spawn index that is not yet in usedPositions and does not exceed this level's
     /// playerPostion limit. It retries by recursion, so if no index qualifies it never returns.
     /// </summary>
     void _RandomNumber()
     {
         randomNumber = Random.Range(0, _EnemyPosition.transform.childCount);
 
-        oldValue = new int[newvalue.Length];
+        oldValue = new int[usedPositions.Length];
 
-        newValue = true;
+        positionFree = true;
 
-        for (int i = 0; i < newvalue.Length; i++)
+        for (int i = 0; i < usedPositions.Length; i++)
         {
-            oldValue[i] = newvalue[i];
-            if (randomNumber == newvalue[i] || randomNumber > playerPostion[currentlevel-1])
+            oldValue[i] = usedPositions[i];
+            if (randomNumber == usedPositions[i] || randomNumber > playerPostion[currentlevel-1])
             {
-                newValue = false;
+                positionFree = false;
             }
         }
-        if (newValue)
+        if (positionFree)
         {
-            newvalue[nextValue] = randomNumber;
+            usedPositions[nextValue] = randomNumber;
             nextValue++;
         }
         else
@@ -414,18 +414,18 @@ public class GamePlay : MonoBehaviour
     public void loadGameAssets()
     {
         timer.currentLevel = currentlevel;
-        float my_timer;
+        float timeLimit;
         // Alpha starts with a timer of 0. Beta adds the base time and the extra time for this car
         // and layout.
         if(gametype== GameType.Alpha)
         {
-            my_timer = 0;
+            timeLimit = 0;
         }
         else
         {
-            my_timer = trollyData.levelTimer[CarNumber - 1, (trollyData.levelToLoad[currentlevel - 1]) - 1] + trollyData.extraTime[CarNumber - 1, (trollyData.levelToLoad[currentlevel - 1]) - 1];
+            timeLimit = trollyData.levelTimer[CarNumber - 1, (trollyData.levelToLoad[currentlevel - 1]) - 1] + trollyData.extraTime[CarNumber - 1, (trollyData.levelToLoad[currentlevel - 1]) - 1];
         }
-            timer.timeLeft =(int) my_timer;
+            timer.timeLeft = timeLimit;
         life = 100;
         fps = GameObject.Find("FPS").GetComponent<Text>();
         fps.gameObject.SetActive(true);
@@ -482,13 +482,13 @@ public class GamePlay : MonoBehaviour
     #region collison
 
     //check collison and if it is go to loststate
-    public IEnumerator collisioneffect(float _life)
+    public IEnumerator collisioneffect(float damage)
     {
         // Life is clamped to 0 to 100 for display. At zero the player is offered extra life only
         // with at least 100 coins, and otherwise the level fails.
         if (life > 0)
         {
-            life -= (int)_life;
+            life -= (int)damage;
         }
 
         if (life < 0)
@@ -523,8 +523,7 @@ public class GamePlay : MonoBehaviour
         if (PlayerPrefs.GetInt("Coin") >= 100)
         {
             life += 20;
-            int newTotalCoin = PlayerPrefs.GetInt("Coin");
-            PlayerPrefs.SetInt( "Coin",newTotalCoin - 100);
+            PlayerPrefs.SetInt( "Coin",PlayerPrefs.GetInt("Coin") - 100);
             tempObj = new int[] { 9, 5,13 };
             SetActiveItem(tempObj);
             lastUi = 5;
@@ -584,7 +583,7 @@ public class GamePlay : MonoBehaviour
     //Actual funtion to set The UI active or De-active
 
     //input as a list of integer
-    public void SetActiveItem(int[] obj)
+    public void SetActiveItem(int[] indices)
     {
         // Every UI entry is hidden and then only the listed indices are shown. Null slots are
         // skipped, and indices outside the range are ignored.
@@ -592,26 +591,26 @@ public class GamePlay : MonoBehaviour
         {
             if (UI[i])
                 UI[i].SetActive(false);
-            for (int j = 0; j < obj.Length; j++)
-                if ((obj[j] == i) && (UI[i]))
+            for (int j = 0; j < indices.Length; j++)
+                if ((indices[j] == i) && (UI[i]))
                     UI[i].SetActive(true);
         }
     }
 
     public void DeleteUnusedItem(GameObject[] obj, int carN)
     {
-        int value = 0;
+        int index = 0;
 
         // Every object is destroyed except the one at index carN.
         foreach (GameObject o in obj)
         {
-            if (value == carN)
+            if (index == carN)
             {
-                value++;
+                index++;
                 continue;
             }
             Destroy(o);
-            value++;
+            index++;
         }
     }
 
@@ -705,7 +704,7 @@ public class GamePlay : MonoBehaviour
 
         // Saved progress rises only when the newest unlocked level is beaten, so replaying an old
         // level changes nothing.
-        if (levelname == currentlevel && currentlevel < 20)
+        if (levelToUnlock == currentlevel && currentlevel < 20)
         {
             if (CarNumber == 1)
             {

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class CameraFacingBillboard : MonoBehaviour {
     public Camera m_Camera;
-    bool delay;
+    bool ready;
     void Start()
     {
         StartCoroutine(delayStart());
@@ -11,7 +11,7 @@ public class CameraFacingBillboard : MonoBehaviour {
 
     void Update()
     {
-        if (!delay)
+        if (!ready)
             return;
         if (m_Camera == null)
             return;
@@ -26,6 +26,6 @@ public class CameraFacingBillboard : MonoBehaviour {
         // nothing turns.
         yield return new WaitForSeconds(1 );
         m_Camera = Camera.main;
-        delay = true;
+        ready = true;
     }
 }

@@ -95,7 +95,7 @@ public class LionControll : MonoBehaviour
 		// overwritten on every physics step.
 		rBody.velocity = Lion.TransformDirection(velocity);
 	}
-	private void start() {
+	private void setup() {
         attacked = false;
         // Lion falls back to the parent transform. The parent needs a child named "Lion" with an
         // Animation component.
@@ -216,16 +216,16 @@ public class LionControll : MonoBehaviour
 	{
 
 		Transform bestTarget = null;
-		float closestDistanceSqr = Mathf.Infinity;
+		float closestDistance = Mathf.Infinity;
 		Vector3 currentPosition = transform.position;
 		foreach (GameObject potentialTarget in enemies)
 		{
 			if (potentialTarget == null)
 				continue;
 			dist = Vector3.Distance(potentialTarget.transform.position, currentPosition);
-			if (dist< closestDistanceSqr) {
+			if (dist< closestDistance) {
 				bestTarget = potentialTarget.transform;
-				closestDistanceSqr = dist;
+				closestDistance = dist;
 
 			}
 		}
@@ -276,9 +276,8 @@ public class LionControll : MonoBehaviour
 			return;
 		if (LionSkin.GetComponent<Animation>().IsPlaying("attack"))
 			return;
-		float dist = 0;
 		// parkingArea must hold at least one object, or GetClosestEnemy returns null here.
-		dist = Vector3.Distance(GetClosestEnemy(GetComponent<GamePlay>().parkingArea).position, transform.position);
+		float dist = Vector3.Distance(GetClosestEnemy(GetComponent<GamePlay>().parkingArea).position, transform.position);
 			if (!attacked) {
 				lion.attackMode = 2;
 				lion.attack();
@@ -302,7 +301,7 @@ public class LionControll : MonoBehaviour
 	IEnumerator startDelay() {
 		yield return new WaitForSeconds(1);
 		startControll = true;
-		start();
+		setup();
 	}
 
     /// <summary>

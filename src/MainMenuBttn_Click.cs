@@ -65,8 +65,8 @@ public class MainMenuBttn_Click : MonoBehaviour
 	  
 		 
 		TotalScore = PlayerPrefs.GetInt ("TotalScore");
-		Text text1 = GameObject.Find ("ScoreText").GetComponent<Text> ();
-		text1.text = "Score : " + TotalScore;
+		Text scoreText = GameObject.Find ("ScoreText").GetComponent<Text> ();
+		scoreText.text = "Score : " + TotalScore;
 		if (PlayerPrefs.GetInt ("soundOnOff") == 0) {
 						if (AudioListener.pause)
 								AudioListener.pause = false;

@@ -14,24 +14,24 @@ public class PlayerDetect : MonoBehaviour
         if (collider.tag == "Player")
         {
             StopAllCoroutines();
-            StartCoroutine(delayChangeValue1(collider.gameObject));
+            StartCoroutine(delayGainSight(collider.gameObject));
         }
     }
     private void OnTriggerExit(Collider collider)
     {
         if (collider.tag == "Player")
         {
-            StartCoroutine(delayChangeValue());
+            StartCoroutine(delayLoseSight());
         }
     }
 
-    IEnumerator delayChangeValue()
+    IEnumerator delayLoseSight()
     {
         yield return new WaitForSeconds(1);
         aianimal.Player = null;
         aianimal.playerOnSight = false;
     }
-    IEnumerator delayChangeValue1(GameObject player)
+    IEnumerator delayGainSight(GameObject player)
     {
         yield return new WaitForSeconds(0.5f);
         aianimal.Player = player;
